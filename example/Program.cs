@@ -7,21 +7,21 @@ using UnityEngine;
 // The same level for every scene name.
 public static class Level
 {
-    const int Ground = 1 << 8;
+    const int Ground = 8;
     public static GameObject Player1, Player2, Enemy1, Enemy2, Platform, Camera;
 
     public static void Build(string scene)
     {
-        Box("Ground", -6, -0.5f, 28, 1).layer = 8;
-        Box("Ground 2", 105, -0.5f, 30, 1).layer = 8;
+        Box("Ground", -6, -0.5f, 28, 1).layer = Ground;
+        Box("Ground 2", 105, -0.5f, 30, 1).layer = Ground;
 
         var p1 = (Player1 = Player("Player", 0)).AddComponent<PlayerControl>();
-        (p1.whatIsGround, p1.footPos, p1.dashtime, p1.bullet) = (Ground, Player1.transform, 0.5f, Bullet("P1Bullet"));
+        (p1.whatIsGround, p1.footPos, p1.dashtime, p1.bullet) = (1 << Ground, Player1.transform, 0.5f, Bullet("P1Bullet"));
         p1.DeathSprite = Prefab(new GameObject("DeathSprite"));
         Player1.AddComponent<AudioSource>();
         (p1.Dash, p1.Jump, p1.Shoot, p1.EnemyHit, p1.Die) = (Clip("Dash"), Clip("Jump"), Clip("Shoot"), Clip("EnemyHit"), Clip("Die"));
         var p2 = (Player2 = Player("2ndPlayer", 100)).AddComponent<PlayerControlSecond>();
-        (p2.whatIsGround, p2.footPos, p2.dashtime, p2.bullet) = (Ground, Player2.transform, 0.5f, Bullet("P2Bullet"));
+        (p2.whatIsGround, p2.footPos, p2.dashtime, p2.bullet) = (1 << Ground, Player2.transform, 0.5f, Bullet("P2Bullet"));
 
         var hp = (Enemy1 = Enemy(7)).AddComponent<HP>();
         (hp.HealthPoints, hp.EnemyDeathSprite, hp.Greybox) = (2, Prefab(new GameObject("EnemyDeathSprite")), new GameObject("Greybox"));
@@ -30,7 +30,7 @@ public static class Level
         var walk = Enemy2.AddComponent<WalkBackAndForth>();
         (walk.walkDistance, walk.walkSpeed) = (3, 2);
 
-        (Platform = Box("Platform", 9.5f, -0.5f, 3, 1)).layer = 8;
+        (Platform = Box("Platform", 9.5f, -0.5f, 3, 1)).layer = Ground;
         Platform.AddComponent<Rigidbody2D>().isKinematic = true;
         Platform.AddComponent<PlatformFall>().Delay = 0.5f;
 
