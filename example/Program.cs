@@ -12,6 +12,9 @@ public static class Level
 
     public static void Build(string scene)
     {
+        var music = new GameObject("Music");
+        music.AddComponent<AudioSource>();
+        music.AddComponent<Sound>();
         Box("Ground", -6, -0.5f, 28, 1).layer = Ground;
         Box("Ground 2", 105, -0.5f, 30, 1).layer = Ground;
 
@@ -99,12 +102,8 @@ public static class Level
 
 public static class Program
 {
-    // The music object comes once, before the first scene; the builder fills each scene.
     public static void Start()
     {
-        var music = new GameObject("Music");
-        music.AddComponent<AudioSource>();
-        music.AddComponent<Sound>();
         Engine.build = Level.Build;
         Engine.Load("Level 1");
     }

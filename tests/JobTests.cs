@@ -115,6 +115,7 @@ public class JobTests
         Run(60);
         Assert.Equal(-0.5f, At(Platform).y);
         Put(Player2, Find("NewLevel"));
+        Put(Enemy1, Find("NewLevel3"));
         Assert.Equal("Level 1", Engine.scene);
     }
 
@@ -150,7 +151,7 @@ public class JobTests
         var music = Find("Music");
         Put(Player1, Find("NewLevel"));
         Assert.Equal("Level 2", Engine.scene);
-        Assert.Contains(music, Engine.objects);
+        Assert.Same(music, Engine.objects.Single(o => o.name == "Music"));
         Run(1, "escape");
         Assert.True(Engine.quit);
     }

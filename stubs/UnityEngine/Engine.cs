@@ -21,6 +21,7 @@ public static class Engine
 
     public static void Reset()
     {
+        objects.ForEach(o => o.destroyed = true);
         (objects, kept, invokes, touching) = ([], [], [], []);
         (scene, loading, time, quit) = (null, null, 0, false);
     }
@@ -50,7 +51,7 @@ public static class Engine
         foreach (var i in invokes.Where(i => i.due <= time).ToList())
         {
             invokes.Remove(i);
-            if (i.who.gameObject) Send(i.who, i.method);
+            if (i.who) Send(i.who, i.method);
         }
         Broadcast("LateUpdate");
         if (loading != null) Load(loading);
@@ -62,7 +63,7 @@ public static class Engine
     static void Broadcast(string message, GameObject only = null, params object[] args)
     {
         foreach (var b in All<MonoBehaviour>(only))
-            if (b.gameObject) Send(b, message, args);
+            if (b) Send(b, message, args);
     }
 
     internal static void Send(Component c, string message, params object[] args) =>
@@ -76,7 +77,7 @@ public static class Engine
 
     static float Top(Collider2D c) => c.transform.position.y + c.size.y / 2;
 
-    // A force is applied at the next step; gravity pulls bodies that are not kinematic; bodies move by their velocity.
+    // Forces and gravity change the velocity; bodies move by it.
     static void Physics()
     {
         foreach (var rb in objects.Select(o => o.GetComponent<Rigidbody2D>()).Where(rb => rb != null).ToList())

@@ -1,5 +1,4 @@
 // A plain stand-in for the Unity engine, which is not rebuilt: only what the scripts call.
-// There is no renderer or sound device: a sound and print write a line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,7 @@ public class Object
     public string name;
     internal bool destroyed;
 
-    public static implicit operator bool(Object o) => (object)o != null && !o.destroyed;
+    public static implicit operator bool(Object o) => (object)o != null && !o.destroyed && (o is not Component c || c.gameObject);
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {

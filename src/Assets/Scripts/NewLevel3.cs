@@ -11,8 +11,7 @@ public class NewLevel3 : MonoBehaviour
         }
         else if (other.CompareTag("2ndPlayer"))
         {
-
+            SceneManager.LoadScene("Level 6");
         }
-        SceneManager.LoadScene("Level 6");
     }
 }

@@ -2,8 +2,12 @@ using UnityEngine;
 
 public class Sound : MonoBehaviour
 {
+    static Sound instance;
+
     void Awake()
     {
+        if (instance) { Destroy(gameObject); return; }
+        instance = this;
         DontDestroyOnLoad(transform.gameObject);
     }
 
