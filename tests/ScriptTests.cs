@@ -1,4 +1,4 @@
-// Tests of the scripts' jobs, through the example's level and the stand-in's frames.
+// Tests of the scripts, through the example's level and the stand-in's frames.
 using System;
 using System.IO;
 using System.Linq;
@@ -6,11 +6,11 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-public class JobTests
+public class ScriptTests
 {
     readonly StringWriter output = new();
 
-    public JobTests()
+    public ScriptTests()
     {
         Console.SetOut(output);
         Engine.Reset();
